@@ -30,10 +30,9 @@ public class PlayerController : MonoBehaviour
         mouseLook.LookRotation(transform, cam.transform);
 
         // Always moves along x and z axis
-        Vector3 planeDirection = cam.transform.forward;
-        // Flattening drops the vertical component; looking up or down shortens these vectors and
-        // so slows walking.
-        planeDirection.Set(cam.transform.forward.x, 0, cam.transform.forward.z);
+        Vector3 planeDirection = transform.forward;
+        // The body only turns about y, so its forward keeps full length at any camera pitch.
+        planeDirection.Set(transform.forward.x, 0, transform.forward.z);
         Vector3 planeRight = cam.transform.right;
         planeRight.Set(cam.transform.right.x, 0, cam.transform.right.z);
 

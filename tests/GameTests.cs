@@ -21,7 +21,7 @@ public class GameTests
         Transform player = Find("Player");
         Play("Vertical=1", 60);
         Play("Mouse X=90");
-        Play("Vertical=1", 60);
+        Play("Vertical=1,Mouse Y=90", 60);
         Play("Jump");
         Assert.True(player.position.y > 0);
         Play("", 30);
