@@ -74,8 +74,7 @@ public class GunScript : MonoBehaviour
             // removed after one second.
             GameObject impact = Instantiate(impactEffect, hit.point, Quaternion.LookRotation(hit.normal));
 
-            ParticleSystem ps = impact.GetComponent<ParticleSystem>();
-            ps.Play();
+            impact.GetComponent<ParticleSystem>().Play();
             Destroy(impact, 1f);
         }
 
